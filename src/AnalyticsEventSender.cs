@@ -101,7 +101,7 @@ public class AnalyticsEventSender : MonoSingleton<AnalyticsEventSender>
 	{
 		float waitTime = 45;
 
-		yield return new WaitForSecondsRealTime(waitTime);
+		yield return new WaitForSecondsRealtime(waitTime);
 
 		// If the flag is still set after 45 real-time seconds, the session closes with those 45
 		// seconds subtracted; an earlier return clears the flag.

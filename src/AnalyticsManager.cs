@@ -12,7 +12,6 @@ using System.Collections.Generic;
 using System.Text;
 using Newtonsoft.Json;
 using UnityEngine;
-using UnityEngine.Networking;
 using UnityEngine.Purchasing;
 using Object = UnityEngine.Object;
 using Random = System.Random;

@@ -29,7 +29,7 @@ namespace Assets.Core.HyperEngine.Scripts.Engine
 
             BaseGameConfiguration config = ConfigManager.GetLoadedBaseConfig();
 
-            PlayerProgression currentProgress = PlayerProgression.GetPlayerProgress(true);
+            Meta.PlayerProgressData currentProgress = PlayerProgression.GetPlayerProgress(true);
             currentProgress.Currency += config.BonusCurrencyAmount;
             LastBonusTime.Value = DateTime.Now;
             PlayerProgression.SaveCachedPlayerProgress();

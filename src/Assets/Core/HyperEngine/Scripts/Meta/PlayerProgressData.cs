@@ -1,3 +1,4 @@
+using JellyTools.Utils;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
