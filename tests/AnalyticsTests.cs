@@ -70,6 +70,7 @@ public class AnalyticsTests
     [Fact]
     public void Ads_are_numbered_from_1_each_session_and_clicks_and_completions_reuse_the_number()
     {
+        Scene.Ads.ShowInterstitial(false);
         AnalyticsManager.PromoteSession();
         Scene.TakeEvents();
 
