@@ -80,10 +80,9 @@ namespace UnityEngine
                 }
             }
             Coroutines.RemoveAll(c => c.done || c.owner.destroyed);
-            if (Application.targetFrameRate > 0)
-            {
-                Thread.Sleep(Math.Max(0, 1000 / Application.targetFrameRate - (int)clock.ElapsedMilliseconds));
-            }
+            // Frames are paced to the target rate, or to 60 a second (a display's refresh) while none is set.
+            int rate = Application.targetFrameRate > 0 ? Application.targetFrameRate : 60;
+            Thread.Sleep(Math.Max(0, 1000 / rate - (int)clock.ElapsedMilliseconds));
         }
 
         /// <summary>Runs frames until the condition holds; false when maxFrames pass first.</summary>
