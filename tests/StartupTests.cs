@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Assets.Core.HyperEngine.Scripts.Engine.Localization;
 using Assets.Scripts.UI;
 using UnityEngine;
@@ -90,8 +92,8 @@ public class StartupTests
     {
         var balls = JsonUtility.FromJson<BallsData>("{\"_ballsData\":[{\"ID\":\"red\",\"Requirement\":3},{\"ID\":\"blue\"}]}");
 
-        Assert.Equal(new[] { "red", "blue" }, System.Linq.Enumerable.Select(balls.Balls, b => b.ID));
-        Assert.Equal(3, System.Linq.Enumerable.First(balls.Balls).Requirement);
-        Assert.Throws<NotSupportedException>(() => ((System.Collections.Generic.IList<CollectibleBallData>)balls.Balls).Add(new CollectibleBallData()));
+        Assert.Equal(new[] { "red", "blue" }, balls.Balls.Select(b => b.ID));
+        Assert.Equal(3, balls.Balls.First().Requirement);
+        Assert.Throws<NotSupportedException>(() => ((IList<CollectibleBallData>)balls.Balls).Add(new CollectibleBallData()));
     }
 }
