@@ -74,12 +74,12 @@ namespace UnityEngine
             }
             foreach (var coroutine in Coroutines.ToList())
             {
-                if (coroutine.frame < _frame && !coroutine.done && !coroutine.owner.destroyed && !Waiting(coroutine.routine.Current))
+                if (coroutine.frame < _frame && !coroutine.over && !Waiting(coroutine.routine.Current))
                 {
                     Step(coroutine);
                 }
             }
-            Coroutines.RemoveAll(c => c.done || c.owner.destroyed);
+            Coroutines.RemoveAll(c => c.over);
             // Frames are paced to the target rate, or to 60 a second (a display's refresh) while none is set.
             int rate = Application.targetFrameRate > 0 ? Application.targetFrameRate : 60;
             Thread.Sleep(Math.Max(0, 1000 / rate - (int)clock.ElapsedMilliseconds));
@@ -96,7 +96,7 @@ namespace UnityEngine
         }
 
         /// <summary>True when no coroutine is running.</summary>
-        public static bool Idle => Coroutines.All(c => c.done || c.owner.destroyed);
+        public static bool Idle => Coroutines.All(c => c.over);
 
         /// <summary>What the device does when the app goes to the background (true) or comes back (false).</summary>
         public static void SendApplicationPause(bool pause) => Broadcast("OnApplicationPause", pause);

@@ -129,6 +129,9 @@ namespace UnityEngine
         internal int frame;
         internal bool done;
 
+        // Finished, or stopped with its owner.
+        internal bool over => done || owner.destroyed;
+
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
             this.owner = owner;
