@@ -35,7 +35,7 @@ public class AnalyticsEventPopupClosed : AnalyticsEventBase
 			var d = base.Data;
 			// This key is popupNumber in lower camel case, unlike most other keys.
 			d.Add ("popupNumber", popupNumber);	
-			d.Add ("PopupActionTaken", "Opened");
+			d.Add ("PopupActionTaken", PopupActionTaken);
 			d.Add ("CurrentSale", CurrentSale);
 			d.Add ("TriggeredBy", TriggeredBy);
 

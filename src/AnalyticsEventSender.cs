@@ -59,6 +59,7 @@ public class AnalyticsEventSender : MonoSingleton<AnalyticsEventSender>
 		{
 			Debug.LogError(string.Format("Failed to send event to {0} with error {1}", url, w.error));
 		}
+		w.Dispose();
 
 	}
 

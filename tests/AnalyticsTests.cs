@@ -88,7 +88,7 @@ public class AnalyticsTests
     }
 
     [Fact]
-    public void A_popup_open_and_close_share_a_number_and_the_close_keeps_the_trigger()
+    public void A_popup_open_and_close_share_a_number_and_the_close_keeps_the_trigger_and_its_action()
     {
         AnalyticsManager.SendPopupOpenedEvent("shop", true);
         AnalyticsManager.SendPopupClosedEvent();
@@ -99,6 +99,7 @@ public class AnalyticsTests
         Assert.Equal(number, (int)events[1]["properties"]["popupNumber"]);
         Assert.Equal("shop", (string)events[1]["properties"]["TriggeredBy"]);
         Assert.Equal(number + 1, (int)events[2]["properties"]["popupNumber"]);
+        Assert.Equal("Purchased", new AnalyticsEventPopupClosed { PopupActionTaken = "Purchased" }.Data["PopupActionTaken"]);
     }
 
     [Fact]

@@ -1,8 +1,9 @@
 // Stand-in for the Unity engine's WWW and yield instructions. WWW(url) GETs and WWW(url, bytes) POSTs over
-// real HTTP; a coroutine that yields one waits until it is done.
+// real HTTP; a coroutine that yields one waits until it is done, and Dispose aborts a request still running.
 using System;
 using System.Collections;
 using System.Net.Http;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace UnityEngine
@@ -41,9 +42,10 @@ namespace UnityEngine
         public override bool keepWaiting => Time.realtimeSinceStartup < _until;
     }
 
-    public sealed class WWW : CustomYieldInstruction
+    public sealed class WWW : CustomYieldInstruction, IDisposable
     {
         private static readonly HttpClient Client = new HttpClient();
+        private readonly CancellationTokenSource _abort = new CancellationTokenSource();
         private volatile bool _done;
 
         public WWW(string url) : this(url, null)
@@ -56,13 +58,13 @@ namespace UnityEngine
             {
                 try
                 {
-                    var request = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, url);
+                    using var request = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, url);
                     if (postData != null)
                     {
                         request.Content = new ByteArrayContent(postData);
                         request.Content.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue("application/x-www-form-urlencoded");
                     }
-                    using var response = await Client.SendAsync(request);
+                    using var response = await Client.SendAsync(request, _abort.Token);
                     text = await response.Content.ReadAsStringAsync();
                     error = response.IsSuccessStatusCode ? null : (int)response.StatusCode + " " + response.ReasonPhrase;
                 }
@@ -78,5 +80,6 @@ namespace UnityEngine
         public string error { get; private set; }
         public bool isDone => _done;
         public override bool keepWaiting => !_done;
+        public void Dispose() => _abort.Cancel();
     }
 }

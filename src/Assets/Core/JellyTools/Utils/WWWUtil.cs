@@ -21,7 +21,7 @@ namespace JellyTools.Utils
 
 		private static IEnumerator LoadDataCoroutine<T>(string url, float timeoutSeconds, T target, Promise<T> promise) where T : class
 		{
-			var www = new WWW(url);
+			using var www = new WWW(url);
 			float deadline = Time.realtimeSinceStartup + timeoutSeconds;
 			while (!www.isDone && Time.realtimeSinceStartup < deadline)
 			{
