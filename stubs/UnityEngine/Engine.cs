@@ -138,7 +138,7 @@ namespace UnityEngine
         }
 
         // A yielded instruction (WWW, WaitUntil, ...) keeps the coroutine waiting while its MoveNext is true.
-        private static bool Waiting(object current) => current is IEnumerator instruction ? instruction.MoveNext() : current is Coroutine other && !other.done;
+        private static bool Waiting(object current) => current is IEnumerator instruction && instruction.MoveNext();
 
         private static List<MonoBehaviour> Live() => Behaviours.Where(b => b.awoken && b.gameObject.activeSelf && !b.destroyed).ToList();
 
