@@ -35,7 +35,7 @@ namespace Assets.Core.HyperEngine.Scripts.Engine.Config
                 return;
             }
 
-            HyperEngineConfig engineConfig = Resources.Load<HyperEngineConfig>("Hyper Engine Config");
+            HyperEngineConfig engineConfig = Resources.Load<HyperEngineConfig>(HyperEngineConfig.Filename);
 
             if (engineConfig == null)
             {
