@@ -119,9 +119,9 @@ public static class NotificationManager
 			new NotificationData(TimeSpan.FromDays(7), Application.productName, "☝️ " + LocalizationManager.instance.GetLocalizedValue("Notification3") +" ☝️", 7),
 		};
 
-		foreach (NotificationData notificaiton in allInputs)
+		foreach (NotificationData notification in allInputs)
 		{
-			ScheduleNotification(notificaiton);
+			ScheduleNotification(notification);
 		}
 	}
 
