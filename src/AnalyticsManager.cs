@@ -317,13 +317,13 @@ public static class AnalyticsManager
 		// Base64 turns every 3 bytes into 4 characters, so a 300-byte JSON becomes 400 characters;
 		// being pure ASCII, it encodes byte for byte.
 		var value = Convert.ToBase64String(data);
-		var dataStuff = System.Text.Encoding.ASCII.GetBytes(value);
+		var base64Bytes = Encoding.ASCII.GetBytes(value);
 
 		// SQS receives the Base64 text; otherwise the same text, as ASCII bytes, is posted over
 		// HTTP.
 		if(AnalyticsEventSender.instance.UseAmazonSQS)
-			AnalyticsEventSender.instance.SendEvent(dataStuff, value);
+			AnalyticsEventSender.instance.SendEvent(base64Bytes, value);
 		else
-			AnalyticsEventSender.instance.SendEvent(dataStuff);
+			AnalyticsEventSender.instance.SendEvent(base64Bytes);
 	}
 }
