@@ -238,9 +238,7 @@ public static class AnalyticsManager
 		// Session length is measured from this real-time mark, which also restarts on a return
 		// from an ordinary pause.
 		startTime = Time.realtimeSinceStartup;
-		var sessionStartEvent = new AnalyticsEventStartSession();
-
-		SendEvent(sessionStartEvent);
+		SendEvent(new AnalyticsEventStartSession());
 
 	}
 

@@ -43,8 +43,7 @@ namespace Assets.Core.HyperEngine.Scripts.Engine
 
             // Example: a last claim at 12:00 with a 60 minute interval gives 13:00, and
             // TryClaimBonus succeeds from then on.
-            DateTime nextAvailableTime = LastBonusTime.Value.AddMinutes(config.BonusDurationMinutes);
-            return nextAvailableTime;
+            return LastBonusTime.Value.AddMinutes(config.BonusDurationMinutes);
         }
     }
 }
